@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class GotoMenu : MonoBehaviour {
+
+	public void GoToMenuButton()
+	{
+		Application.LoadLevel("MainMenu");
+	}
+}

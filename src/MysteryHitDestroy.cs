@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class MysteryHitDestroy : MonoBehaviour {
+
+	void DestroyEvent()
+	{
+		Destroy (this.gameObject);
+	}
+}

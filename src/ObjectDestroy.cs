@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ObjectDestroy : MonoBehaviour {
+
+	public void DestroyEvent()
+	{
+		Destroy (this.gameObject);
+	}
+}
