@@ -122,6 +122,7 @@ namespace UnityEngine
 			Component c = (Component)MemberwiseClone();
 			c.gameObject = owner;
 			if (c is MonoBehaviour m) m.awoken = m.started = false;
+			if (c is Animator a) a.parameters = new Dictionary<string, object>(a.parameters);
 			return c;
 		}
 		public override string ToString() { return GetType().Name; }

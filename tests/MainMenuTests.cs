@@ -66,4 +66,15 @@ public class MainMenuTests : Play
 		Assert.Equal("quit\n", Run("key Escape"));
 		Assert.True(Engine.Quit);
 	}
+
+	[Fact]
+	public void TutorialButtonAndTheFirstPlayLeadToTheTutorial()
+	{
+		Assert.Equal("scene: Tutorial\n", Run("send MainMenuBG Tutorial"));
+		Engine.Load("MainMenu");
+		Run("send MainMenuBG OnPlayClick");
+		Assert.True(Get<Animator>("MainMenuBG").GetBool("BGFadeOut") && Get<Animator>("MainMenu").GetBool("SceneFadeout"));
+		Assert.Equal("event: Kuhu's Planet welcomes you!\nscene: Tutorial\n", Run("send MainMenuBG EventLevelLoader"));
+		Assert.Equal(1, PlayerPrefs.GetInt("FirstPlay"));
+	}
 }
