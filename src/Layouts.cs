@@ -10,6 +10,7 @@ public static class Layouts
 	{
 		Engine.Layout("MainMenu", MainMenuScene);
 		Engine.Layout("Tutorial", TutorialScene);
+		Engine.Layout("PlayGame", PlayGameScene);
 
 		GameObject _badZombie = Zombie("BadZombie_tut", "TheBadZombie");
 		_badZombie.AddComponent<ObjectDestroy>();
@@ -24,6 +25,40 @@ public static class Layouts
 		Engine.Asset("Prefabs/CrosshairBad", Effect<SelfDestroy>("CrosshairBad"));
 		Engine.Asset("Prefabs/ZombieParticleEmmiter", Effect<ParticleDestroy>("ZombieParticleEmmiter"));
 		Engine.Asset("Prefabs/DoubleHitParticle", Effect<ParticleDestroy>("DoubleHitParticle"));
+
+		Engine.Asset("Prefabs/BlackZombie", Zombie<BlackZombieControl>("BlackZombie"));
+		Engine.Asset("Prefabs/GoodZombie", Zombie<GoodZombieControl>("GoodZombie"));
+		GameObject _doublePointZombie = Zombie<DoublePointZombieControl>("DoublePointZombie");
+		_doublePointZombie.GetComponent<DoublePointZombieControl>().blinker = Effect<SelfDestroy>("Blinker");
+		Engine.Asset("Prefabs/Blinker", _doublePointZombie.GetComponent<DoublePointZombieControl>().blinker);
+		Engine.Asset("Prefabs/DoublePointZombie", _doublePointZombie);
+		Engine.Asset("Prefabs/BlackZombieNin", Zombie<BlackZombieNinControl>("BlackZombieNin"));
+		Engine.Asset("Prefabs/GoodZombieNin", Zombie<GoodZombieNinControl>("GoodZombieNin"));
+		Engine.Asset("Prefabs/DoublePointsNin", Zombie<DoublePointsNinZombieControl>("DoublePointsNin"));
+		Engine.Asset("Prefabs/NinSpecial", Zombie<NinSpecialZombieControl>("NinSpecial"));
+		Engine.Asset("Prefabs/SlowMoNin", Zombie<SlowMoNinControl>("SlowMoNin"));
+
+		GameObject _fiveZombie = Item("FiveZombie");
+		_fiveZombie.transform.position = spawnPoint;
+		Audio(_fiveZombie, "FiveZombieHit");
+		Inspector(_fiveZombie.AddComponent<FiveZombieControl>());
+		for(int i = 1; i <= 5; i++)
+		{
+			GameObject _part = Zombie("FiveZombie" + i, "Untagged");
+			_part.transform.position = spawnPoint + new Vector3(i * 30 - 90, 0, 0);
+			_part.transform.parent = _fiveZombie.transform;
+			_part.AddComponent<FiveZombieScore>();
+		}
+		Engine.Asset("Prefabs/FiveZombie", _fiveZombie);
+		GameObject _mysteryHit = Effect<MysteryHitDestroy>("MysteryHit");
+		_mysteryHit.transform.position = new Vector3(0, 20, 100);
+		Engine.Asset("Prefabs/MysteryHit", _mysteryHit);
+		Engine.Asset("Prefabs/FiveZombieScore+2", Effect<SelfDestroy>("FiveZombieScore+2"));
+
+		foreach (string _tip in new string[] { "Shoot", "TryToScoreHigh", "AimAsFar" })
+		{
+			Engine.Asset("Sprites/Tips/" + _tip, new Sprite(_tip));
+		}
 	}
 
 	static void MainMenuScene()
@@ -50,6 +85,38 @@ public static class Layouts
 		{
 			Item(_name);
 		}
+	}
+
+	static void PlayGameScene()
+	{
+		GameObject _controller = Controller();
+		GameController _gameController = _controller.AddComponent<GameController>();
+		_gameController.enabled = false;
+		Inspector(_gameController);
+		_controller.AddComponent<Score>();
+		GameObject _bg = Item("BG");
+		_bg.AddComponent<Animator>();
+		Audio(_bg, "Tap");
+		GameObject _tip = Item("Tip");
+		_tip.AddComponent<SpriteRenderer>();
+		_tip.AddComponent<GameEnable>();
+		Buttons(Item("Pause"));
+		GameObject _prefs = Item("Prefs", "Prefs");
+		_prefs.AddComponent<Animator>();
+		_prefs.AddComponent<PreferencesScript>();
+		SoundsMenu(null);
+		Item("PauseBG").AddComponent<MainMenuPauseBGScript>();
+		foreach (string _name in new string[] { "LivesUI", "ScoreText", "HitsText" })
+		{
+			Item(_name).AddComponent<Text>();
+		}
+	}
+
+	static void SoundsMenu(GameObject _parent)
+	{
+		GameObject _soundsMenu = Item("SoundsMenu", "Untagged", _parent);
+		Buttons(Item("Sound", "Untagged", _soundsMenu));
+		Buttons(Item("Music", "Untagged", _soundsMenu));
 	}
 
 	static GameObject Controller()
@@ -112,6 +179,13 @@ public static class Layouts
 		_zombie.transform.position = spawnPoint;
 		_zombie.AddComponent<BoxCollider>().size = new Vector3(20, 40, 4);
 		_zombie.AddComponent<Animator>();
+		return _zombie;
+	}
+
+	static GameObject Zombie<T>(string _name) where T : MonoBehaviour, new()
+	{
+		GameObject _zombie = Zombie(_name, _name);
+		_zombie.AddComponent<T>();
 		return _zombie;
 	}
 

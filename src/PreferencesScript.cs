@@ -28,6 +28,12 @@ public class PreferencesScript : MonoBehaviour {
 		_tapSound = GameObject.Find ("BG").GetComponent<AudioSource> ();
 	}
 
+	void Start()
+	{
+		SoundCheck ();
+		MusicCheck ();
+	}
+
 	public void PrefsButtonPress()
 	{
 		if (b_prefSwitch == true) {

@@ -68,7 +68,7 @@ public class MainMenuTests : Play
 	}
 
 	[Fact]
-	public void TutorialButtonAndTheFirstPlayLeadToTheTutorial()
+	public void TutorialButtonAndTheFirstPlayLeadToTheTutorialThenPlayToTheGame()
 	{
 		Assert.Equal("scene: Tutorial\n", Run("send MainMenuBG Tutorial"));
 		Engine.Load("MainMenu");
@@ -76,5 +76,7 @@ public class MainMenuTests : Play
 		Assert.True(Get<Animator>("MainMenuBG").GetBool("BGFadeOut") && Get<Animator>("MainMenu").GetBool("SceneFadeout"));
 		Assert.Equal("event: Kuhu's Planet welcomes you!\nscene: Tutorial\n", Run("send MainMenuBG EventLevelLoader"));
 		Assert.Equal(1, PlayerPrefs.GetInt("FirstPlay"));
+		Engine.Load("MainMenu");
+		Assert.Equal("event: Welcome Back!\nscene: PlayGame\n", Run("send MainMenuBG OnPlayClick", "send MainMenuBG EventLevelLoader"));
 	}
 }

@@ -69,8 +69,9 @@ public class TutorialTests : Play
 	}
 
 	[Fact]
-	public void RestartTutorialLoadsItAgain()
+	public void RestartTutorialLoadsItAgainAndStartGameThePlayScene()
 	{
 		Assert.Equal("scene: Tutorial\n", Run("send GameController RestartTutorial"));
+		Assert.Equal("scene: PlayGame\n", Run("send GameController StartGame"));
 	}
 }
