@@ -16,9 +16,15 @@ public class GameController : MonoBehaviour {
 
 	private GameObject _crossHair;
 
+	private GameObject _saveMeCanvas;
+
+	private GameObject _scoreGUI;
+
 	private int zings;
 
 	private bool b_superTime;
+
+	private bool b_saveMe;
 
 	public bool b_five;
 
@@ -57,6 +63,8 @@ public class GameController : MonoBehaviour {
 	public AudioClip _ninVombieJump;
 
 	public AudioClip _superTimeSound;
+
+	public AudioClip _bestScoreSound;
 
 	public bool b_hitEnable = true;
 
@@ -169,6 +177,9 @@ public class GameController : MonoBehaviour {
 
 		_zombieParticle = Resources.Load("Prefabs/ZombieParticleEmmiter", typeof(GameObject)) as GameObject;
 		_crossHair = Resources.Load ("Prefabs/Crosshair", typeof(GameObject)) as GameObject;
+
+		_saveMeCanvas = Resources.Load("Prefabs/SaveMeCanvas", typeof(GameObject)) as GameObject;
+		_scoreGUI = Resources.Load("Prefabs/ScoreGUI", typeof(GameObject)) as GameObject;
 
 		_livesUI = GameObject.Find("LivesUI").GetComponent<Text>();
 
@@ -448,12 +459,46 @@ public class GameController : MonoBehaviour {
 	{
 		b_hitEnable = false;
 		StopCoroutine("ZombieInstantiate");
+
+		if(b_saveMe)
+		{
+			FinalGameOver();
+		}
+		else
+		{
+			b_saveMe = true;
+			Instantiate(_saveMeCanvas, _saveMeCanvas.transform.position, Quaternion.identity);
+		}
+	}
+
+	public void ContinueGame()
+	{
+		lives = 1;
+		Destroy(GameObject.Find("SaveMeCanvas(Clone)"));
+
+		b_hitEnable = true;
+		StartCoroutine("ZombieInstantiate");
 	}
 
 	public void FinalGameOver()
 	{
 		b_hitEnable = false;
 		StopCoroutine("ZombieInstantiate");
+
+		int _bestScore = PlayerPrefs.GetInt("BestScore");
+		if(GameScore > _bestScore)
+		{
+			_bestScore = GameScore;
+			PlayerPrefs.SetInt("BestScore", _bestScore);
+			b_bestScoreSwitch = true;
+			_miscSoundEffect.PlayOneShot(_bestScoreSound, 1f);
+		}
+		PlayerPrefs.SetInt("firstScore", 1);
+		PlayerPrefs.Save();
+
+		Instantiate(_scoreGUI, _scoreGUI.transform.position, Quaternion.identity);
+		GameObject.Find("FinalScore").GetComponent<Text>().text = GameScore.ToString();
+		GameObject.Find("BestScore").GetComponent<Text>().text = _bestScore.ToString();
 	}
 
 	public void ReloadShots()

@@ -55,6 +55,28 @@ public static class Layouts
 		Engine.Asset("Prefabs/MysteryHit", _mysteryHit);
 		Engine.Asset("Prefabs/FiveZombieScore+2", Effect<SelfDestroy>("FiveZombieScore+2"));
 
+		GameObject _saveMeCanvas = Item("SaveMeCanvas");
+		Item("WatchAd", "Untagged", _saveMeCanvas).AddComponent<SaveMeAds>();
+		Item("Error", "Error", _saveMeCanvas);
+		Item("Skip", "Skip", _saveMeCanvas);
+		Engine.Asset("Prefabs/SaveMeCanvas", _saveMeCanvas);
+
+		GameObject _scoreGUI = Item("ScoreGUI", "ScoreGUI");
+		Audio(_scoreGUI, "ScoreScreen");
+		Item("FinalScore", "Untagged", _scoreGUI).AddComponent<Text>();
+		Item("BestScore", "Untagged", _scoreGUI).AddComponent<Text>();
+		GameObject _scoreGuiPrefs = Item("ScoreGuiPrefs", "Untagged", _scoreGUI);
+		_scoreGuiPrefs.AddComponent<Animator>();
+		_scoreGuiPrefs.AddComponent<ScoreGuiPrefs>();
+		SoundsMenu(_scoreGUI);
+		Audio(Item("Audio", "Untagged", _scoreGUI), "Reward");
+		Item("Replay", "Untagged", _scoreGUI).AddComponent<PlayScript>();
+		Item("Menu", "Untagged", _scoreGUI).AddComponent<GotoMenu>();
+		GameObject _rewards = Item("Rewards", "Untagged", _scoreGUI);
+		_rewards.AddComponent<Animator>();
+		_rewards.AddComponent<RewardsSelfDestroy>();
+		Engine.Asset("Prefabs/ScoreGUI", _scoreGUI);
+
 		foreach (string _tip in new string[] { "Shoot", "TryToScoreHigh", "AimAsFar" })
 		{
 			Engine.Asset("Sprites/Tips/" + _tip, new Sprite(_tip));
@@ -106,6 +128,7 @@ public static class Layouts
 		_prefs.AddComponent<PreferencesScript>();
 		SoundsMenu(null);
 		Item("PauseBG").AddComponent<MainMenuPauseBGScript>();
+		Item("UnityAdsHelper").AddComponent<adsInitialize>();
 		foreach (string _name in new string[] { "LivesUI", "ScoreText", "HitsText" })
 		{
 			Item(_name).AddComponent<Text>();

@@ -12,21 +12,6 @@ public class PlayGameTests : Play
 		Start("PlayGame");
 	}
 
-	GameController Begin()
-	{
-		Run("send Tip EventGameEnable");
-		GameController controller = Get<GameController>("GameController");
-		controller.StopCoroutine("ZombieInstantiate");
-		return controller;
-	}
-
-	static GameObject Spawn(string kind, float z)
-	{
-		GameObject zombie = Object.Instantiate(Resources.Load("Prefabs/" + kind, typeof(GameObject)) as GameObject, new Vector3(0, 0, z), Quaternion.identity);
-		Engine.Frame();
-		return zombie;
-	}
-
 	float SpeedAt(int score, string kind)
 	{
 		Score.score = score;
@@ -34,11 +19,6 @@ public class PlayGameTests : Play
 		GameObject zombie = Spawn(kind, 200);
 		Object.Destroy(zombie);
 		return zombie.GetComponent<Animator>().speed;
-	}
-
-	static string Screen()
-	{
-		return Get<Text>("ScoreText").text + " " + Get<Text>("HitsText").text + " " + Get<Text>("LivesUI").text;
 	}
 
 	[Fact]
@@ -103,18 +83,18 @@ public class PlayGameTests : Play
 		GameObject zombie = Spawn("BlackZombie", 160);
 		Assert.Contains("sound: thirty", Run("tap", "wait 0.3"));
 		Assert.True(zombie.GetComponent<Animator>().GetBool("FadeIn"));
-		Assert.Equal("30 1 2", Screen());
+		Assert.Equal("30 1 2", ScoreHitsLives());
 		Object.Destroy(zombie);
 		Spawn("DoublePointsNin", 40);
 		Assert.Contains("sound: one", Run("tap", "wait 0.3"));
-		Assert.Equal("32 2 2", Screen());
+		Assert.Equal("32 2 2", ScoreHitsLives());
 		Assert.False(Get<Image>("bullet01").enabled || Get<Image>("bullet02").enabled);
 		Assert.Equal("sound: dryGun\n", Run("tap"));
 		Assert.True(GameObject.Find("SliderHandles") != null && GameObject.Find("Reload") != null);
 		Run("send GameController SliderReloadShots", "send GameController SliderfadeOut", "wait 0.3");
 		Assert.True(Get<Image>("bullet01").enabled && GameObject.Find("Reload") == null);
 		Run("tap 0 0", "wait 0.1");
-		Assert.Equal("32 2 2", Screen());
+		Assert.Equal("32 2 2", ScoreHitsLives());
 	}
 
 	[Fact]
@@ -124,16 +104,16 @@ public class PlayGameTests : Play
 		Score.score = 40;
 		Object.Destroy(Spawn("GoodZombieNin", 100));
 		Assert.Contains("sound: goodVombieHit", Run("tap", "wait 0.2"));
-		Assert.Equal("15 1 1", Screen());
+		Assert.Equal("15 1 1", ScoreHitsLives());
 		Object.Destroy(Spawn("NinSpecial", 100));
 		Run("tap", "send GameController ReloadShots", "wait 0.4");
-		Assert.Equal("15 2 2", Screen());
+		Assert.Equal("15 2 2", ScoreHitsLives());
 		Object.Destroy(Spawn("SlowMoNin", 100));
 		Assert.Contains("sound: superTimeSound", Run("tap", "send GameController ReloadShots", "wait 0.4"));
 		Assert.Equal(0.5f, Time.timeScale);
 		Object.Destroy(Spawn("DoublePointZombie", 100));
 		Run("tap", "wait 2.5");
-		Assert.Equal("65 4 2", Screen());
+		Assert.Equal("65 4 2", ScoreHitsLives());
 		Assert.Equal(1f, Time.timeScale);
 	}
 
@@ -148,7 +128,7 @@ public class PlayGameTests : Play
 		Assert.NotNull(GameObject.Find("PauseBG"));
 		Run("send GameController ShootEnable", "send PauseBG PauseTap", "tap", "wait 0.02");
 		Assert.Null(GameObject.Find("PauseBG"));
-		Assert.Equal("10 1 2", Screen());
+		Assert.Equal("10 1 2", ScoreHitsLives());
 	}
 
 	[Fact]
@@ -169,14 +149,14 @@ public class PlayGameTests : Play
 	public void MysteryBonusScoresItsPartsAndSpawningGoesOn()
 	{
 		Watch(true);
-		Assert.True(Score.score >= 100);
+		Run("wait 0.02");
+		Assert.Equal(100, Score.score);
 		Assert.NotNull(GameObject.Find("MysteryHit(Clone)"));
-		int score = Score.score;
 		Assert.Contains("sound: FiveZombieHit", Run("tap 540 960"));
-		Assert.Equal(score, Score.score);
+		Assert.Equal(100, Score.score);
 		Assert.True(Get<Animator>("FiveZombie3").GetBool("normal"));
 		Run("send FiveZombie3 FiveZombieScoreEvent", "send MysteryHit(Clone) DestroyEvent");
-		Assert.Equal(score + 2, Score.score);
+		Assert.Equal(102, Score.score);
 		Assert.NotNull(GameObject.Find("FiveZombieScore+2(Clone)"));
 		Assert.Null(GameObject.Find("MysteryHit(Clone)"));
 		Run("send FiveZombie(Clone) ObjectDestroyEvent");
