@@ -115,6 +115,7 @@ public class PlayGameTests : Play
 		Run("tap", "wait 2.5");
 		Assert.Equal("65 4 2", ScoreHitsLives());
 		Assert.Equal(1f, Time.timeScale);
+		Assert.Null(GameObject.Find("ZombieParticleEmmiter(Clone)") ?? GameObject.Find("Crosshair(Clone)"));
 	}
 
 	[Fact]
