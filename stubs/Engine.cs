@@ -45,7 +45,6 @@ namespace UnityEngine
 			Next = Scene = null;
 			Quit = false;
 			Time.timeScale = 1f;
-			Time.time = 0;
 			clock = 0;
 			Screen.width = 1080;
 			Screen.height = 1920;
@@ -98,9 +97,7 @@ namespace UnityEngine
 
 		public static void Frame()
 		{
-			Time.deltaTime = Step * Time.timeScale;
-			clock += Time.deltaTime;
-			Time.time = (float)clock;
+			clock += Step * Time.timeScale;
 			foreach (GameObject g in Objects.ToArray())
 			{
 				foreach (MonoBehaviour m in g.components.OfType<MonoBehaviour>().ToArray())

@@ -112,11 +112,8 @@ namespace UnityEngine
 	{
 		public GameObject gameObject;
 		public Transform transform { get { return gameObject.transform; } }
-		public string tag { get { return gameObject.tag; } }
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
-		public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
 		public T GetComponentInParent<T>() { return gameObject.GetComponentInParent<T>(); }
-		public T[] GetComponentsInChildren<T>() { return gameObject.GetComponentsInChildren<T>(); }
 		internal Component Copy(GameObject owner)
 		{
 			Component c = (Component)MemberwiseClone();
@@ -282,7 +279,7 @@ namespace UnityEngine
 		public override string ToString() { return "SpriteRenderer(" + sprite + ")"; }
 	}
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended }
+	public enum TouchPhase { Began }
 
 	public struct Touch
 	{
@@ -290,7 +287,7 @@ namespace UnityEngine
 		public Vector3 position;
 	}
 
-	public enum KeyCode { None, Escape, Space, Return }
+	public enum KeyCode { None, Escape, Return }
 
 	public static class Input
 	{
@@ -307,8 +304,6 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float timeScale = 1f;
-		public static float deltaTime;
-		public static float time;
 	}
 
 	public static class Screen
