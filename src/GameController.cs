@@ -76,16 +76,6 @@ public class GameController : MonoBehaviour {
 
 	private int shots = 2;
 
-	public float Zposition 
-	{
-		get{
-			return zPosition;
-		}
-		set{
-			zPosition = value;
-		}
-	}
-
 	private int lives = 2;
 
 	private int scoreL1 = 70;

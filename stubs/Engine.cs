@@ -82,12 +82,11 @@ namespace UnityEngine
 
 		public static void Key(KeyCode key) { Input.key = key; }
 
-		public static bool Send(string objectName, string methodName)
+		public static void Send(string objectName, string methodName)
 		{
 			GameObject g = GameObject.Find(objectName);
 			if (g == null) Print("no object: " + objectName);
 			else g.SendMessage(methodName);
-			return g != null;
 		}
 
 		public static void Wait(float seconds)
@@ -112,11 +111,7 @@ namespace UnityEngine
 				}
 			}
 			foreach (Routine r in Routines.ToArray()) if (r.until <= clock + 1e-6) r.Resume();
-			foreach (Object o in Doomed)
-			{
-				if (o is GameObject g) Remove(g);
-				else if (o is Component c && c.gameObject != null) c.gameObject.components.Remove(c);
-			}
+			foreach (GameObject g in Doomed.OfType<GameObject>()) Remove(g);
 			Doomed.Clear();
 			Input.touchCount = 0;
 			Input.fire1 = false;

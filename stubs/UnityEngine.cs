@@ -172,7 +172,7 @@ namespace UnityEngine
 
 	public class Camera : Behaviour
 	{
-		public float fieldOfView = 60f;
+		const float fieldOfView = 60f;
 
 		public Ray ScreenPointToRay(Vector3 position)
 		{
