@@ -336,6 +336,7 @@ public class GameController_tut : MonoBehaviour {
 
 		yield return new WaitForSeconds(1.5f);
 		
+		b_hitEnable = false;
 		StartCoroutine("ZombieInstantiateBullets");
 		
 		yield return new WaitForSeconds(0.02f);
@@ -403,6 +404,7 @@ public class GameController_tut : MonoBehaviour {
 	private void ScreenTouch()
 	{
 		Touch _touch = Input.GetTouch(0);
+		b_rayHit = false;
 		
 		if(_touch.phase == TouchPhase.Began)
 		{

@@ -59,6 +59,14 @@ public class TutorialTests : Play
 	}
 
 	[Fact]
+	public void ShotAfterSparingTheGoodZombieDoesNotStartItsStageAgain()
+	{
+		Run("wait 4.1", "tap", "send BadZombie_tut(Clone) DestroyEvent", "wait 4.1", "tap", "send BadZombie_tut(Clone) DestroyEvent", "wait 8.2");
+		Assert.Equal("", Run("tap"));
+		Assert.Equal("sound: vombieComing\n", Run("wait 4.1"));
+	}
+
+	[Fact]
 	public void MissChangesNothingAndPauseStopsTheShots()
 	{
 		Run("wait 4.1", "tap 0 0");
