@@ -6,7 +6,7 @@ public class LevelLoader : MonoBehaviour {
 	AudioSource _clickSound;
 
 	int noOfGamePlay; 
-	int firstScore;
+	int firstPlay;
 	int addingPlays = 1;
 
 
@@ -68,8 +68,8 @@ public class LevelLoader : MonoBehaviour {
 
 		if (PlayerPrefs.GetInt ("FirstPlay") == 0) {
 			SceneManager.LoadScene ("Tutorial");
-			firstScore =1;
-			PlayerPrefs.SetInt ("FirstPlay", firstScore);
+			firstPlay =1;
+			PlayerPrefs.SetInt ("FirstPlay", firstPlay);
 			Analytics.FlurryAndroid.LogEvent ("Kuhu's Planet welcomes you!");
 		} else {
 			SceneManager.LoadScene ("PlayGame");
